@@ -1,12 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using PaperPlaneTools;
-using Facebook.Unity;
-using Milkman;
-using Sim;
-using EasyMobile;
-using com.thecyravan.services.Analytics;
+using com.ralvetro.services.Analytics;
 using UnityEngine.EventSystems;
 
 /// <summary>

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using UnityEngine.SceneManagement;
-using Facebook.Unity;
 
 /// <summary>
 /// Menu context that keeps the first instance as Instance. Later copies do not replace it.
