@@ -26,13 +26,10 @@ public class Object
     public override int GetHashCode() => base.GetHashCode();
     public override string ToString() => name + " (" + GetType().FullName + ")";
 
-    public static Object Instantiate(Object original) => Instantiate<Object>(original);
-
     // Copies the whole GameObject tree of a GameObject or Component; references into the tree point at the copies.
     public static T Instantiate<T>(T original) where T : Object
     {
         GameObject src = original as GameObject ?? (original as Component)?.gameObject;
-        if (src is null) { var o = (Object)((Object)original).MemberwiseClone(); o.destroyed = false; return (T)o; }
         var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
         var order = new List<Component>();
         GameObject root = CopyTree(src, map, order);
@@ -88,20 +85,6 @@ public class Object
             return n;
         }
         return v;
-    }
-
-    public static void Destroy(Object obj)
-    {
-        if (Dead(obj)) return;
-        if (obj is GameObject g) Host.Destroy(new List<GameObject> { g }, true);
-        else if (obj is Component c)
-        {
-            if (c is Transform) return;
-            if (c.enabledCalled) { c.enabledCalled = false; Host.Send(c, "OnDisable"); }
-            c.go.comps.Remove(c);
-            Host.Forget(c);
-        }
-        else obj.destroyed = true;
     }
 
     public static void DontDestroyOnLoad(Object target)
@@ -291,7 +274,7 @@ public class Transform : Component
         }
     }
 
-    public Transform parent { get { return parentT; } set { SetParent(value, true); } }
+    public Transform parent => parentT;
     public int childCount => children.Count;
     public Transform GetChild(int index) => children[index];
     public void SetParent(Transform p) => SetParent(p, true);

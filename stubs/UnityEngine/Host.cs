@@ -253,7 +253,6 @@ public static class Input
     public static Vector3 mousePosition => Host.mouse;
     public static bool GetMouseButtonDown(int button) => button == 0 && Host.down;
     public static bool GetMouseButtonUp(int button) => button == 0 && Host.up;
-    public static bool GetMouseButton(int button) => button == 0 && Host.held;
 }
 
 public static class Screen
@@ -265,7 +264,6 @@ public static class Screen
 public static class Debug
 {
     public static void Log(object message) => Write(message);
-    public static void LogWarning(object message) => Write(message);
     public static void LogError(object message) => Write(message);
     static void Write(object m) => Console.Error.WriteLine(m is null ? "Null" : Convert.ToString(m, CultureInfo.InvariantCulture));
 }
@@ -278,9 +276,7 @@ public static class PlayerPrefs
     public static string GetString(string key, string defaultValue = "") => prefs.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
     public static void SetString(string key, string value) => prefs[key] = value;
     public static bool HasKey(string key) => prefs.ContainsKey(key);
-    public static void DeleteKey(string key) => prefs.Remove(key);
     public static void DeleteAll() => prefs.Clear();
-    public static void Save() { }
 }
 
 public static class Application

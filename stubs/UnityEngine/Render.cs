@@ -38,14 +38,11 @@ namespace UnityEngine
     public class BoxCollider2D : Behaviour
     {
         public Vector2 size { get; set; } = Vector2.one;
-        public Vector2 offset { get; set; }
 
         internal void Box(out Vector2 min, out Vector2 max)
         {
             Vector3 s = transform.WorldScale;
             Vector2 c = transform.position;
-            c.x += offset.x * s.x;
-            c.y += offset.y * s.y;
             var e = new Vector2(Math.Abs(size.x * s.x) / 2, Math.Abs(size.y * s.y) / 2);
             min = c - e;
             max = c + e;
@@ -55,8 +52,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public BoxCollider2D collider { get; internal set; }
-        public Vector2 point { get; internal set; }
-        public float distance { get; internal set; }
     }
 
     public static class Physics2D
@@ -74,7 +69,7 @@ namespace UnityEngine
                 float t0 = 0, t1 = float.PositiveInfinity;
                 if (!Slab(origin.x, d.x, lo.x, hi.x, ref t0, ref t1) || !Slab(origin.y, d.y, lo.y, hi.y, ref t0, ref t1) || t0 >= best) continue;
                 best = t0;
-                hit = new RaycastHit2D { collider = box, point = origin + d * t0, distance = t0 };
+                hit = new RaycastHit2D { collider = box };
             }
             return hit;
         }
@@ -115,10 +110,9 @@ namespace UnityEngine
     {
         public AudioClip clip { get; set; }
         public bool mute { get; set; }
-        public bool isPlaying { get; private set; }
 
-        public void Play() { isPlaying = true; Log("play", clip); }
-        public void Stop() { isPlaying = false; Log("stop", clip); }
+        public void Play() => Log("play", clip);
+        public void Stop() => Log("stop", clip);
         public void PlayOneShot(AudioClip clip) => Log("play one shot", clip);
         void Log(string what, AudioClip c) => Debug.Log("AudioSource " + what + " " + (c is null ? "none" : c.name) + (mute ? " (muted)" : ""));
     }
@@ -129,9 +123,7 @@ namespace UnityEngine
 
     public class Texture2D : Object
     {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public int width { get; }
-        public int height { get; }
+        public Texture2D(int width, int height) { }
     }
 }
 
