@@ -54,15 +54,7 @@ public class GameplayTests
         Play.Do("tap target");
         Assert.Equal(2, ScoreManager.score);
         Play.Do("wait 1");
-        Assert.Equal("Menu", SceneManager.GetActiveScene().name);
-    }
-}
-
-public class GameplayMoreTests
-{
-    static RowManager RowOf(GameObject button)
-    {
-        return button.transform.parent.parent.parent.GetComponent<RowManager>();
+        Assert.Equal("Menu", Play.Scene());
     }
 
     /// <summary>
@@ -163,7 +155,7 @@ public class GameplayMoreTests
         Assert.True(GlobalData.isInGamePlay);
         Assert.False(ScoreManager.Instance.UIGameOverScore.gameObject.activeSelf);
         Play.Do("click Buttons.CancelTutorial");
-        Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+        Assert.Equal("Menu", Play.Scene());
         Assert.False(Tutorial.isInTutorial);
     }
 

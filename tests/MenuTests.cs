@@ -5,25 +5,15 @@ using Xunit;
 
 public class MenuTests
 {
-    static string Scene()
-    {
-        return SceneManager.GetActiveScene().name;
-    }
-
-    static int Count(string line)
-    {
-        return Play.Log().Split(line).Length - 1;
-    }
-
     [Fact]
     public void TheFirstPlayStartsTheTutorialALaterOneTheGame()
     {
         Play.Start();
         Play.Do("click Buttons.Play");
-        Assert.Equal("GamePlay", Scene());
+        Assert.Equal("GamePlay", Play.Scene());
         Assert.True(Tutorial.isInTutorial);
         Play.Do("click Buttons.CancelTutorial", "click Buttons.Play");
-        Assert.Equal("GamePlay", Scene());
+        Assert.Equal("GamePlay", Play.Scene());
         Assert.False(Tutorial.isInTutorial);
     }
 
@@ -39,9 +29,9 @@ public class MenuTests
         Play.Do("wait 0.1");
         Assert.InRange(image.color.a, 0.01f, alpha - 0.1f);
         Play.Do("wait 0.1");
-        Assert.Equal("Menu", Scene());
+        Assert.Equal("Menu", Play.Scene());
         Play.Do("wait 0.2");
-        Assert.Equal("GamePlay", Scene());
+        Assert.Equal("GamePlay", Play.Scene());
     }
 
     [Theory]
@@ -54,9 +44,9 @@ public class MenuTests
     {
         Play.Start();
         Play.Do("click Buttons." + button);
-        Assert.Equal(scene, Scene());
+        Assert.Equal(scene, Play.Scene());
         Play.Do("click Buttons.Back");
-        Assert.Equal("Menu", Scene());
+        Assert.Equal("Menu", Play.Scene());
     }
 
     [Fact]
@@ -64,11 +54,11 @@ public class MenuTests
     {
         Play.Start((int)Navigation.LEVEL.STAT);
         Play.Do("click Buttons.Language", "click Buttons.MoreGames", "click Buttons.Back");
-        Assert.Equal("Language", Scene());
+        Assert.Equal("Language", Play.Scene());
         Play.Do("click Buttons.Back");
-        Assert.Equal("Stat", Scene());
+        Assert.Equal("Stat", Play.Scene());
         Play.Do("click Buttons.Back");
-        Assert.Equal("Menu", Scene());
+        Assert.Equal("Menu", Play.Scene());
     }
 
     [Fact]
@@ -102,13 +92,13 @@ public class MenuTests
         Play.Do("click Buttons.ToggleSound");
         Assert.Equal(0, PlayerPrefs.GetInt("sound"));
         Assert.Equal(SoundManager.Instance.soundOffSprite, ContextMenu.Instance.UISound.sprite);
-        int played = Count("play one shot");
+        int played = Play.Count("play one shot");
         Play.Do("click Buttons.Language", "click Buttons.Back");
-        Assert.Equal(played, Count("play one shot"));
+        Assert.Equal(played, Play.Count("play one shot"));
         Play.Do("click Buttons.ToggleSound");
         Assert.Equal(1, PlayerPrefs.GetInt("sound"));
         Assert.Equal(SoundManager.Instance.soundOnSprite, ContextMenu.Instance.UISound.sprite);
-        Assert.True(Count("play one shot") > played);
+        Assert.True(Play.Count("play one shot") > played);
     }
 
     [Fact]
@@ -158,8 +148,8 @@ public class MenuTests
         PlayerPrefs.SetInt(CONSTANT.KEY_HS, 10);
         SceneManager.LoadScene(1);
         Play.Do("wait 0.5", "tap other", "wait 0.6");
-        Assert.Equal(1, Count("OpenURL " + CONSTANT.RATE_URL));
-        Assert.Equal(rated ? "GamePlay" : "Menu", Scene());
+        Assert.Equal(1, Play.Count("OpenURL " + CONSTANT.RATE_URL));
+        Assert.Equal(rated ? "GamePlay" : "Menu", Play.Scene());
     }
 
     [Theory]
@@ -172,7 +162,7 @@ public class MenuTests
         for (int i = 0; i < taps; i++)
             Play.Do("tap target");
         Play.Do("tap other", "wait 0.6");
-        Assert.Equal(scene, Scene());
+        Assert.Equal(scene, Play.Scene());
         Assert.Equal(taps == 0, Play.Log().Contains("AdExpert: full-screen ad"));
     }
 
@@ -181,10 +171,10 @@ public class MenuTests
     {
         Play.Start();
         Play.Do("click Buttons.DisableAllInputs", "click Buttons.Language");
-        Assert.Equal("Menu", Scene());
+        Assert.Equal("Menu", Play.Scene());
         Buttons.EnableAllInputs();
         Play.Do("click Buttons.Language");
-        Assert.Equal("Language", Scene());
+        Assert.Equal("Language", Play.Scene());
     }
 
     [Theory]

@@ -48,6 +48,16 @@ static class Play
         return log.ToString();
     }
 
+    public static int Count(string line)
+    {
+        return log.ToString().Split(line).Length - 1;
+    }
+
+    public static string Scene()
+    {
+        return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+    }
+
     public static T Find<T>() where T : UnityEngine.Object
     {
         return UnityEngine.Object.FindObjectOfType<T>();

@@ -6,16 +6,6 @@ using Xunit;
 
 public class ServiceTests
 {
-    static string Scene()
-    {
-        return SceneManager.GetActiveScene().name;
-    }
-
-    static int Count(string line)
-    {
-        return Play.Log().Split(line).Length - 1;
-    }
-
     [Fact]
     public void AVideoRevivesTheGameOnceWithItsScore()
     {
@@ -25,12 +15,12 @@ public class ServiceTests
         Stat.IsFirstTime();
         SceneManager.LoadScene(1);
         Play.Do("wait 0.5", "tap target", "tap target", "tap other", "wait 0.6", "click Buttons.Video", "wait 1");
-        Assert.Equal("GamePlay", Scene());
+        Assert.Equal("GamePlay", Play.Scene());
         Assert.Equal(2, ScoreManager.score);
         Assert.Equal(1, PlayerPrefs.GetInt(Stat.KEY_GAMEPLAY_COUNTS));
         Play.Do("tap other", "wait 0.6", "click Buttons.Video");
         Assert.False(AdExpert.instance.IsVideoAvailable());
-        Assert.Equal(1, Count("video ad watched"));
+        Assert.Equal(1, Play.Count("video ad watched"));
         Play.Do("wait 1", "click Buttons.Play", "wait 0.5");
         Assert.Equal(0, ScoreManager.score);
         Assert.Equal(2, PlayerPrefs.GetInt(Stat.KEY_GAMEPLAY_COUNTS));
@@ -84,10 +74,10 @@ public class ServiceTests
         PlayerPrefs.SetInt(CONSTANT.KEY_HS, 10);
         SceneManager.LoadScene(1);
         Play.Do("wait 0.5", "tap other", "wait 0.6");
-        Assert.Equal(removed ? "Menu" : "GamePlay", Scene());
-        Assert.Equal(removed ? 0 : 1, Count("AdExpert: full-screen ad shown"));
+        Assert.Equal(removed ? "Menu" : "GamePlay", Play.Scene());
+        Assert.Equal(removed ? 0 : 1, Play.Count("AdExpert: full-screen ad shown"));
         Play.Do("wait 1");
-        Assert.Equal("Menu", Scene());
+        Assert.Equal("Menu", Play.Scene());
     }
 
     [Fact]
@@ -114,6 +104,6 @@ public class ServiceTests
         Assert.Contains("OpenURL " + HouseAd.GetPreloadedPerfectHouseAd(1).GetPlatformBasedUrl(), Play.Log());
         ((MoreGameUiItem)items[0]).SetInfo(null, "");
         Play.Do("click MoreGameUiItem 0");
-        Assert.Equal(1, Count("OpenURL"));
+        Assert.Equal(1, Play.Count("OpenURL"));
     }
 }
