@@ -14,8 +14,12 @@ public static class Scenes
     public const float SlotWidth = 2.8125f;
     static readonly string[] pages = { "FortuneWheel", "Language", "More", "Purchase", "Stat" };
 
+    /// <summary>
+    /// Registers the scenes, and writes each swipe SwipeGesture raises to the log.
+    /// </summary>
     public static void Register()
     {
+        SwipeGesture.OnSwipe += (direction, rotation, playerRotation) => Debug.Log("swipe " + direction);
         Host.AddScene((int)Navigation.LEVEL.HOME, "Menu", Menu);
         Host.AddScene((int)Navigation.LEVEL.GAMEPLAY, "GamePlay", GamePlay);
         for (int i = 0; i < pages.Length; i++)
@@ -149,7 +153,7 @@ public static class Scenes
         GameObject canvas = Make("Canvas", null, true);
         ContextMenuUI(canvas);
 
-        Make<ColorBank>("ColorBank");
+        ColorBank bank = Make<ColorBank>("ColorBank");
         Make<ColorManager>("ColorManager").startImages = new[] { Make<Image>("Start", canvas) };
         ScoreManager score = Make<ScoreManager>("ScoreManager");
         score.UIScore = Make<Text>("Score", canvas);
@@ -193,6 +197,7 @@ public static class Scenes
 
         BottomColorController bottom = Make<BottomColorController>("BottomBar", canvas);
         bottom.bottomImg = Make<Image>("Bottom", canvas);
+        bottom.bottomImg.color = bank.colors[0];
         bottom.controllerImg = bottom.nextColorImg = Make<Image>("Fill", canvas);
         bottom.controllerImg.fillAmount = 0;
         bottom.left = Make<SpriteRenderer>("BottomLeft");

@@ -141,7 +141,8 @@ public class TilesManager : MonoBehaviour
 
     /// <summary>
     /// With no rowManager, obj is the row itself (the screen is cleared); else obj is the tapped
-    /// column, which the drum stick hits.
+    /// column, which the drum stick hits. The row's bonus blink stops, so its fade can end, and a
+    /// border shown and not yet sent sends its colour change now.
     /// </summary>
     public void DeActiveRow(GameObject obj, RowManager rowManager, bool power)
     {
@@ -150,6 +151,14 @@ public class TilesManager : MonoBehaviour
         else
             AnimationManager.Instance.SetStick(obj.transform.position, rowManager.targetColor);
 
+        for (int i = 0; i < maxColumnSize; i++)
+            rowManager.rowCache.GetBonusIndicator(i).StopBlipBlip();
+        BorderColorManager border = rowManager.borderColorManager;
+        if (border.gameObject.activeSelf && !border.alreadySend)
+        {
+            border.alreadySend = true;
+            BottomColorController.Instance.ChangeBottomColor(border.targetColor, border.gameObject);
+        }
         rowManager.StartEffect(power);
         ScreenManager.Instance.Delete(rowManager.gameObject);
         SetTarget();

@@ -73,7 +73,8 @@ public class GameplayTests
         Play.Do("wait 0.5");
         ClickListner bonus = null;
         PlayUntil(() => (bonus = Object.FindObjectsOfType(typeof(ClickListner)).Cast<ClickListner>().FirstOrDefault(
-            c => c.cell.y == TilesManager.bonusTilesIdentifier && c.transform.position.y < 3 && !RowOf(c.gameObject).rowChecked)) != null);
+            c => c.cell.y == TilesManager.bonusTilesIdentifier && c.transform.position.y < 3 && !RowOf(c.gameObject).rowChecked
+            && RowOf(c.gameObject).rowCache.GetClickListner(0) == c)) != null);
         SpriteRenderer shadow = bonus.transform.parent.GetChild(0).GetComponent<SpriteRenderer>();
         Assert.Contains(0.5f, Enumerable.Range(0, 3).Select(i => { Play.Do("wait 0.1"); return shadow.color.a; }));
         int score = ScoreManager.score + ScreenManager.Instance.totalActiveRowInScreen;
@@ -85,17 +86,24 @@ public class GameplayTests
         Assert.True(BonusManager.Instance.transform.localScale.x > 0.1f);
         Assert.True(BonusManager.Instance.bonus2.transform.localScale.x > 0.1f);
         Assert.True(BonusManager.Instance.img[1].color.a < 10);
+        Play.Do("wait 0.5");
+        RowManager row = RowOf(bonus.gameObject);
+        Assert.True(row.gameObject.activeSelf);
+        Assert.True(row.transform.position.y > 5, "row " + row.transform.position.y);
     }
 
     [Fact]
     public void ABorderPassingTheBottomLineChangesTheColour()
     {
         Play.Start(1);
+        Assert.Equal(ColorBank.Instance.colors[0], BottomColorController.Instance.bottomImg.color);
         Play.Do("wait 0.5");
         Color next = ColorBank.Instance.colors[1];
         BorderColorManager border = ReferenceHolder.Instance.rowScript[6].borderColorManager;
         Assert.True(border.gameObject.activeSelf);
-        PlayUntil(() => border.transform.position.y < BottomColorController.colorChangePosition);
+        PlayUntil(() => RowOf(TilesManager.target) == ReferenceHolder.Instance.rowScript[6]);
+        while (border.transform.position.y >= BottomColorController.colorChangePosition)
+            Play.Do("wait 0.05");
         Play.Do("wait 0.05");
         Assert.Equal(next, BottomColorController.Instance.nextColorImg.color);
         Assert.InRange(BottomColorController.Instance.controllerImg.fillAmount, 0.1f, 0.9f);
@@ -103,6 +111,10 @@ public class GameplayTests
         Assert.Equal(next, BottomColorController.Instance.bottomImg.color);
         PlayUntil(() => ScoreManager.score > 6);
         Assert.Equal(ColorBank.Instance.colors[2], NextColorController.Instance.left.color);
+        RowManager high = ReferenceHolder.Instance.rowScript[12];
+        PlayUntil(() => RowOf(TilesManager.target) == high);
+        Play.Do("tap target", "wait 0.6");
+        Assert.Equal(ColorBank.Instance.colors[2], BottomColorController.Instance.bottomImg.color);
     }
 
     [Theory]

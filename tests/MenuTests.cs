@@ -230,5 +230,6 @@ public class MenuTests
             SwipeGesture.OnSwipe -= handler;
         }
         Assert.Equal(direction, got);
+        Assert.Equal(direction == "" ? 0 : 1, Play.Count("swipe " + direction));
     }
 }
