@@ -142,7 +142,8 @@ public class TilesManager : MonoBehaviour
     /// <summary>
     /// With no rowManager, obj is the row itself (the screen is cleared); else obj is the tapped
     /// column, which the drum stick hits. The row's bonus blink stops, so its fade can end, and a
-    /// border shown and not yet sent sends its colour change now.
+    /// border shown and not yet sent sends its colour change now. A row tapped as it comes in, before
+    /// RowManager inserted it, is not deleted from the screen either.
     /// </summary>
     public void DeActiveRow(GameObject obj, RowManager rowManager, bool power)
     {
@@ -160,7 +161,8 @@ public class TilesManager : MonoBehaviour
             BottomColorController.Instance.ChangeBottomColor(border.targetColor, border.gameObject);
         }
         rowManager.StartEffect(power);
-        ScreenManager.Instance.Delete(rowManager.gameObject);
+        if (ScreenManager.Instance.onScreenRows.Contains(rowManager.gameObject))
+            ScreenManager.Instance.Delete(rowManager.gameObject);
         SetTarget();
     }
 }

@@ -70,7 +70,10 @@ public class GameplayTests
     public void ABonusTileClearsTheScreen()
     {
         Play.Start(1);
-        Play.Do("wait 0.5");
+        Play.Do("wait 0.5", "tap target", "tap target", "tap target", "wait 0.3");
+        Vector3 peek = Camera.main.WorldToScreenPoint(TilesManager.target.transform.position);
+        Play.Do("tap " + peek.x + " 1275");
+        Assert.Equal(4, ScoreManager.score);
         ClickListner bonus = null;
         PlayUntil(() => (bonus = Object.FindObjectsOfType(typeof(ClickListner)).Cast<ClickListner>().FirstOrDefault(
             c => c.cell.y == TilesManager.bonusTilesIdentifier && c.transform.position.y < 3 && !RowOf(c.gameObject).rowChecked
@@ -82,6 +85,7 @@ public class GameplayTests
         Play.Do("tap " + point.x + " " + point.y);
         Assert.Equal(score, ScoreManager.score);
         Assert.Equal(0, ScreenManager.Instance.totalActiveRowInScreen);
+        Assert.Empty(ScreenManager.Instance.onScreenRows);
         Play.Do("wait 0.3");
         Assert.True(BonusManager.Instance.transform.localScale.x > 0.1f);
         Assert.True(BonusManager.Instance.bonus2.transform.localScale.x > 0.1f);
