@@ -66,8 +66,8 @@ public class BonusManager : MonoBehaviour
 		scale1 = scale2 = Vector2.zero;
 		transform.localScale = scale1;
 		bonus2.transform.localScale = scale1;
-		img[0].color = new Color(ColorBank.Instance.colors[colorIndex].r, ColorBank.Instance.colors[colorIndex].g, ColorBank.Instance.colors[colorIndex].b, 255);
-		img[1].color = new Color(ColorBank.Instance.colors[colorIndex].r, ColorBank.Instance.colors[colorIndex].g, ColorBank.Instance.colors[colorIndex].b, 255);
+		img[0].color = new Color(ColorBank.Instance.colors[colorIndex].r, ColorBank.Instance.colors[colorIndex].g, ColorBank.Instance.colors[colorIndex].b, 1);
+		img[1].color = new Color(ColorBank.Instance.colors[colorIndex].r, ColorBank.Instance.colors[colorIndex].g, ColorBank.Instance.colors[colorIndex].b, 1);
 
 		isFirstEffectOn = true;
 
@@ -101,8 +101,8 @@ public class BonusManager : MonoBehaviour
 
 	void DoFirstFadeOut()
 	{
-		img[0].color = new Color(img[0].color.r, img[0].color.g, img[0].color.b, img[0].color.a - 2000 * Time.deltaTime);
-		if(img[0].color.a < 10)
+		img[0].color = new Color(img[0].color.r, img[0].color.g, img[0].color.b, img[0].color.a - 2000 / 255f * Time.deltaTime);
+		if(img[0].color.a < 10 / 255f)
 		{
 			isFirstFadeOutOn = false;
 		}
@@ -127,8 +127,8 @@ public class BonusManager : MonoBehaviour
 
 	void DoSecondFadeOut()
 	{
-		img[1].color = new Color(img[1].color.r, img[1].color.g, img[1].color.b, img[1].color.a - 2000 * Time.deltaTime);
-		if(img[1].color.a < 10)
+		img[1].color = new Color(img[1].color.r, img[1].color.g, img[1].color.b, img[1].color.a - 2000 / 255f * Time.deltaTime);
+		if(img[1].color.a < 10 / 255f)
 		{
 			isSecondFadeOutOn = false;
 		}

@@ -81,12 +81,12 @@ public class BottomColorController : MonoBehaviour
         for (int i = 0; i < 3; i++)
         {
             bottomImg.color = ColorBank.Instance.blipColors[currentColorIndex];
-            left.color = ColorBank.Instance.blipColors[currentColorIndex];
+            right.color = left.color = ColorBank.Instance.blipColors[currentColorIndex];
             TilesManager.target.transform.parent.gameObject.SetActive(false);
             yield return PV.p1;
 
             bottomImg.color = ColorBank.Instance.colors[currentColorIndex];
-            right.color = ColorBank.Instance.colors[currentColorIndex];
+            right.color = left.color = ColorBank.Instance.colors[currentColorIndex];
             TilesManager.target.transform.parent.gameObject.SetActive(true);
             yield return PV.p1;
         }

@@ -13,6 +13,7 @@ public class Buttons : MonoBehaviour
 
     #region VARIABLES
     static Action<bool> si;
+    static EventSystem eventSystem;
     #endregion
 
     #region BUILT_IN
@@ -22,16 +23,19 @@ public class Buttons : MonoBehaviour
     #region CUSTOM_METHODS
 
     /// <summary>
-    /// These toggle the current EventSystem, so all UI input is blocked or restored together.
+    /// These turn the current EventSystem off and the same one back on (once off it is no longer
+    /// current), so all UI input is blocked or restored together.
     /// </summary>
     public static void EnableAllInputs()
     {
-	    EventSystem.current.enabled = true;
+	    if (eventSystem != null)
+		    eventSystem.enabled = true;
     }
 
     public static void DisableAllInputs()
     {
-	    EventSystem.current.enabled = false;
+	    eventSystem = EventSystem.current ?? eventSystem;
+	    eventSystem.enabled = false;
     }
     //Achievement Button
     public void Achievement()

@@ -32,7 +32,7 @@ public class CameraShake : MonoBehaviour
 
     void OnEnable()
     {
-        // Stores the rest position, which ShakeCamera later overwrites.
+        // Stores the rest position, which ShakeCamera takes again when no shake is running.
         originalPos = camTransform.localPosition;
     }
 
@@ -45,9 +45,9 @@ public class CameraShake : MonoBehaviour
             camTransform.localPosition = originalPos + delta;
 
             shakeDuration -= Time.deltaTime;
-            // Amplitude drops by decreaseFactor each frame, not each second. For example, amount
-            // 0.7 with decay 0.1 gives 0.6 on the next frame.
-            shakeAmount -= decreaseFactor;
+            // Amplitude drops by decreaseFactor each second, down to zero. For example, amount
+            // 0.7 with decay 0.1 gives 0.65 after half a second.
+            shakeAmount = Mathf.Max(0f, shakeAmount - decreaseFactor * Time.deltaTime);
         }
 
         else if (canShake)
@@ -61,8 +61,10 @@ public class CameraShake : MonoBehaviour
 
     public void ShakeCamera(float amount, float delay, float decay)
     {
+        // A shake still running keeps its rest position, as the camera is displaced.
+        if (!canShake)
+            originalPos = camTransform.localPosition;
         canShake = true;
-        originalPos = camTransform.localPosition;
         shakeDuration = delay;
         shakeAmount = amount;
         decreaseFactor = decay;

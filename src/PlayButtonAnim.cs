@@ -6,10 +6,15 @@ public class PlayButtonAnim : MonoBehaviour {
     public GameObject btnPlay;
     public Text score,bestScore;
     public static int lastScore = 0;
+    bool isPlaying;
 
 
     public void Play()
     {
+        // A second press during the animation would restart it and load the scene twice.
+        if (isPlaying)
+            return;
+        isPlaying = true;
         StartCoroutine(ZoomOut());
         StartCoroutine(Fade());
     }

@@ -42,6 +42,7 @@ public class StormText : MonoBehaviour {
 
 		pos = obj.transform.position;
         transform.position = pos;
+        pos = rect.anchoredPosition;
         transform.localScale = Vector3.one;
 		isMove = true;
 		

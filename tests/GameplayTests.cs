@@ -50,7 +50,9 @@ public class GameplayTests
         Assert.Equal(1, PlayerPrefs.GetInt(Stat.KEY_GAMEPLAY_COUNTS));
         Assert.Equal(2, ScoreManager.GetLastScore());
         Assert.Contains("LeaderboardService: score 2", Play.Log());
-        Assert.Contains(ColorBank.Instance.blipColors[0], new[] { BottomColorController.Instance.bottomImg.color, BottomColorController.Instance.left.color });
+        BottomColorController bottom = BottomColorController.Instance;
+        Assert.Equal(new[] { bottom.bottomImg.color, bottom.bottomImg.color }, new[] { bottom.left.color, bottom.right.color });
+        Assert.Equal(miss == "tap other", bottom.bottomImg.color == ColorBank.Instance.blipColors[0]);
         Play.Do("tap target");
         Assert.Equal(2, ScoreManager.score);
         Play.Do("wait 1");
@@ -86,10 +88,11 @@ public class GameplayTests
         Assert.Equal(score, ScoreManager.score);
         Assert.Equal(0, ScreenManager.Instance.totalActiveRowInScreen);
         Assert.Empty(ScreenManager.Instance.onScreenRows);
-        Play.Do("wait 0.3");
+        float[] alphas = Enumerable.Range(0, 18).Select(i => { Play.Do("wait 0.0167"); return BonusManager.Instance.img[0].color.a; }).ToArray();
+        Assert.Contains(alphas, a => a > 0 && a < 1);
         Assert.True(BonusManager.Instance.transform.localScale.x > 0.1f);
         Assert.True(BonusManager.Instance.bonus2.transform.localScale.x > 0.1f);
-        Assert.True(BonusManager.Instance.img[1].color.a < 10);
+        Assert.True(BonusManager.Instance.img[1].color.a < 10 / 255f);
         Play.Do("wait 0.5");
         RowManager row = RowOf(bonus.gameObject);
         Assert.True(row.gameObject.activeSelf);
@@ -191,6 +194,11 @@ public class GameplayTests
         Play.Do("wait 0.5");
         Assert.Equal(420, BackGroundManager.speed, 1);
         Assert.False(storm.gameObject.activeSelf);
+        storm.parent.localScale = new Vector3(0.01f, 0.01f, 1); // a camera canvas, 100 units a world unit
+        storm.gameObject.SetActive(true);
+        StormText.Instance.SetPosition(TilesManager.target, 0);
+        Play.Do("wait 0.0167");
+        Assert.Equal(TilesManager.target.transform.position.x, storm.position.x, 3);
 
         Transform cam = Camera.main.transform;
         Vector3 rest = cam.localPosition;
@@ -198,6 +206,12 @@ public class GameplayTests
         Play.Do("wait 0.05");
         Assert.NotEqual(rest, cam.localPosition);
         Play.Do("wait 0.3");
+        Assert.Equal(rest, cam.localPosition);
+        CameraShake.Instance.ShakeCamera(0.7f, 0.5f, 0.1f);
+        Play.Do("wait 0.05");
+        CameraShake.Instance.ShakeCamera(0.7f, 0.5f, 0.1f);
+        Assert.All(Enumerable.Range(0, 30).Select(i => { Play.Do("wait 0.0167"); return (cam.localPosition - rest).magnitude; }), d => Assert.InRange(d, 0, 0.7f));
+        Play.Do("wait 0.1");
         Assert.Equal(rest, cam.localPosition);
     }
 }

@@ -153,8 +153,8 @@ namespace UnityEngine.EventSystems
     public class EventSystem : Behaviour
     {
         internal static EventSystem cur;
-        // The most recently awoken live one; it stays current while disabled.
-        public static EventSystem current => cur is null || cur.destroyed ? null : cur;
+        // The most recently awoken live one, while it is enabled; a disabled one is not current.
+        public static EventSystem current => cur is null || cur.destroyed || !cur.enabled ? null : cur;
         void Awake() { cur = this; }
     }
 
