@@ -270,11 +270,9 @@ public static class Debug
 
 public static class PlayerPrefs
 {
-    static readonly Dictionary<string, object> prefs = new Dictionary<string, object>();
-    public static int GetInt(string key, int defaultValue = 0) => prefs.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
+    static readonly Dictionary<string, int> prefs = new Dictionary<string, int>();
+    public static int GetInt(string key, int defaultValue = 0) => prefs.TryGetValue(key, out var v) ? v : defaultValue;
     public static void SetInt(string key, int value) => prefs[key] = value;
-    public static string GetString(string key, string defaultValue = "") => prefs.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
-    public static void SetString(string key, string value) => prefs[key] = value;
     public static bool HasKey(string key) => prefs.ContainsKey(key);
     public static void DeleteAll() => prefs.Clear();
 }
