@@ -77,7 +77,7 @@ public class ButtonController : MonoBehaviour
             // In the tutorial, the hit marker shows only on the target tile.
             if (!Tutorial.isInTutorial || (Tutorial.isInTutorial && tmp == TilesManager.target))
             {
-                HitManager.Instance.SetPosition((Vector2)tmp.transform.position, 2);
+                HitManager.Instance.SetPosition(tmp.transform.position, 2);
             }
 
             if (ClickListner.dontDie)
@@ -107,7 +107,7 @@ public class ButtonController : MonoBehaviour
 
                     PowerClick(rowManager.rowCache.GetColumn(index));
 
-                    BonusManager.Instance.SetPosition((Vector2)hit.collider.transform.position, rowManager.rowCache.GetClickListner(index).targetColor);
+                    BonusManager.Instance.SetPosition(hit.collider.transform.position, rowManager.rowCache.GetClickListner(index).targetColor);
                 }
                 else
                 {

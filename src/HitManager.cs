@@ -18,7 +18,7 @@ public class HitManager : MonoBehaviour {
 
 	public void SetPosition(Vector2 pos, int colorIndex)
 	{
-		GameObject g = objRecycler.Get as GameObject;
+		GameObject g = objRecycler.Get;
         // Effect is drawn one world unit above the given position.
         pos.y += 1;
 		g.transform.position = pos;

@@ -53,7 +53,7 @@ public class ScoreProgresser : MonoBehaviour
             return;
         }
 
-        Progressbar.instance.Progress((float)ScoreManager.score / float.Parse(Stat.GetBestScore()));
+        Progressbar.instance.Progress(ScoreManager.score / float.Parse(Stat.GetBestScore()));
 
         UIBestScore.text = Stat.GetBestScore();
 
@@ -84,7 +84,7 @@ public class ScoreProgresser : MonoBehaviour
             bestScore = ScoreManager.score;
         }
 
-        Progressbar.instance.Progress((float)ScoreManager.score / (float)bestScore);
+        Progressbar.instance.Progress((float)ScoreManager.score / bestScore);
 
         sb.Length = 0;
         sb.Append(((int)(Progressbar.instance.amount * 100)).ToString()).Append("%");
