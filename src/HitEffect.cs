@@ -26,7 +26,6 @@ public class HitEffect : MonoBehaviour {
 
     IEnumerator ZoomIn()
     {
-        bool called = false;
         Vector2 scale = Vector3.zero;
         // Scale restarts from zero here, so callers must set localScale below 0.3 first or the
         // loop never runs.

@@ -128,7 +128,6 @@ public class RowManager : MonoBehaviour
         
         for(int i = 0;i < TilesManager.maxColumnSize;i ++)
         {
-            GameObject obj = rowCache.columns[i];
             // Only columns with an active shadow shrink.
             if (rowCache.shadows[i].activeSelf)
                 zoomOutObject.Add(rowCache.columnTrans[i]);

@@ -13,8 +13,7 @@ public class SpriteCollider
     public static bool IsContains(SpriteRenderer sr1, SpriteRenderer sr2)
     {
         // Only sr2's center point is tested, so sr2 may still extend past sr1's edges.
-        bool state = sr1.bounds.Contains(sr2.bounds.center);
-        return state;
+        return sr1.bounds.Contains(sr2.bounds.center);
     }
 
     //Returns true if the circle1 overlapping the circle2
