@@ -58,7 +58,7 @@ public class ButtonController : MonoBehaviour
                 index = 1;
             }
 
-            GameObject tmp = rowManager.rowCache.buttons[index];
+            GameObject tappedButton = rowManager.rowCache.buttons[index];
 
             // In a row that is already checked, only a bonus tile still responds, and only while
             // the row has no power.
@@ -75,9 +75,9 @@ public class ButtonController : MonoBehaviour
             }
 
             // In the tutorial, the hit marker shows only on the target tile.
-            if (!Tutorial.isInTutorial || (Tutorial.isInTutorial && tmp == TilesManager.target))
+            if (!Tutorial.isInTutorial || (Tutorial.isInTutorial && tappedButton == TilesManager.target))
             {
-                HitManager.Instance.SetPosition(tmp.transform.position, 2);
+                HitManager.Instance.SetPosition(tappedButton.transform.position, 2);
             }
 
             if (ClickListner.dontDie)
@@ -96,7 +96,7 @@ public class ButtonController : MonoBehaviour
             }
             else
             { // normal mode
-                if (tmp == TilesManager.target)
+                if (tappedButton == TilesManager.target)
                 {
                     RightClick(rowManager.rowCache.GetColumn(index), rowManager);
                 }

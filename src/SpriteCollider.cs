@@ -22,10 +22,10 @@ public class SpriteCollider
         // Treats each sprite's bounds width as a diameter and takes the difference of the two
         // radii, so height is ignored. Widths 4 and 2 give 1, so centers up to 1 apart count as
         // fully overlapped.
-        float circle1Radius = Mathf.Abs(spriteRenderer1.bounds.size.x - spriteRenderer2.bounds.size.x) / 2;
+        float radiusDifference = Mathf.Abs(spriteRenderer1.bounds.size.x - spriteRenderer2.bounds.size.x) / 2;
         float distance = Mathf.Sqrt(Mathf.Pow((spriteRenderer1.bounds.center.x - spriteRenderer2.bounds.center.x), 2) + Mathf.Pow((spriteRenderer1.bounds.center.y - spriteRenderer2.bounds.center.y), 2));
 
-        if (circle1Radius >= distance)
+        if (radiusDifference >= distance)
             return true;
         else
             return false;
