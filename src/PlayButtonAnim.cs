@@ -44,7 +44,7 @@ public class PlayButtonAnim : MonoBehaviour {
             yield return null;
         }
         // Scene loads only after alpha reaches zero, about half a second at 2 per second.
-        Application.LoadLevel(1);
+        Application.LoadLevel((int)Navigation.LEVEL.GAMEPLAY);
     }
 
 
